@@ -3,7 +3,6 @@ using System.Text;
 using UnityEngine;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.Multiplayer;
 
 /// <summary>
 /// Saves and restores game progress as one space-separated text string in cloud slot 1.

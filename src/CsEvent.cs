@@ -62,7 +62,7 @@ public class CsEvent : MonoBehaviour {
 				break;
 			case 5:
 				txt.text = Language.randomOwnedTools[Language.selected] + " +3";
-				for (int i = 0; i < 2; i++)
+				for (int i = 0; i < 3; i++)
 				{
 					// If a random tool is unowned, a second pick comes from the lower half of the
 					// list. If that is also unowned, the first tool gets the increase.

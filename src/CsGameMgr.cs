@@ -638,11 +638,12 @@ public class CsGameMgr : MonoBehaviour {
               switch (hit2.transform.gameObject.name) {
                 case "Reset":
                   playSound(confirmed);
-                  // DeleteAll wipes every key. levelToLoad and the sign-in failure count are
-                  // written back so they survive the reset.
+                  // DeleteAll wipes every key. levelToLoad, the reset count and the sign-in
+                  // failure count are written back so they survive the reset.
                   PlayerPrefs.DeleteAll();
                   PlayerPrefs.SetString("levelToLoad", "main");
                   reset++;
+                  PlayerPrefs.SetInt("reset", reset);
                   PlayerPrefs.SetInt("nope", nope);
                   PlayerPrefs.Save();
                   Application.LoadLevel("loading");
@@ -817,6 +818,7 @@ public class CsGameMgr : MonoBehaviour {
     planet.transform.Rotate(0, PlayerPrefs.GetFloat("planetRotation"), 0);
     score = PlayerPrefs.GetFloat("score");
     playedTimeThisSectionSoFar = PlayerPrefs.GetFloat("playedTimeThisSection");
+    initialTime = Time.time;
     forfeittedTime = PlayerPrefs.GetFloat("forfeittedTime");
     consumedScore = PlayerPrefs.GetFloat("consumedScore");
     forfeittedScore = PlayerPrefs.GetFloat("forfeittedScore");
@@ -883,6 +885,7 @@ public class CsGameMgr : MonoBehaviour {
     if (PlayerPrefs.GetString("bgmOn") == "false") {
       bgm.color = new Color(bgm.color.r, bgm.color.g, bgm.color.b, 0.5f);
       bgmOn = false;
+      bgmPlayer.Stop();
     }
 
     if (PlayerPrefs.GetString("vibrationOn") == "false") {
@@ -1594,6 +1597,7 @@ public class CsGameMgr : MonoBehaviour {
     // per-generation clock that setText computes.
     forfeittedTime += playedTimeThisSection;
     playedTimeThisSectionSoFar = 0;
+    playedTimeThisSection = 0;
     initialTime = Time.time;
     // Unspent and spent minerals both move into forfeittedScore, so the "total minerals" sum of
     // score, consumedScore and forfeittedScore keeps counting across generations.

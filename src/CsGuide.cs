@@ -8,9 +8,7 @@ public class CsGuide : MonoBehaviour {
 		
 		tm = transform.GetComponent<TextMesh>();
 		
-		// Random.Range with ints excludes the upper bound, so with Length - 1 as the bound the
-		// last guide in the list is never picked.
-		tm.text = Language.guides[Language.selected][Random.Range(0 , Language.guides[Language.selected].Length -1)];
+		tm.text = Language.guides[Language.selected][Random.Range(0 , Language.guides[Language.selected].Length)];
 
 		transform.localScale = new Vector3(Screen.height/1280f, Screen.height/1280f, Screen.height/1280f) * 20.0f;
 

@@ -72,8 +72,8 @@ public class CsStatCell : MonoBehaviour
 			statLabel.text = Language.str [Language.selected];
 			// Minerals per tap match CsTap without the Focus factor: at 20 Strength 1 + 400 * 0.25
 			// = 101. From 100 it adds pps / (1 + conBonusScale) * 0.15, dividing the buff out
-			// again. The damage part here omits the +1 that CsTap adds.
-			statGuide.text = Language.strGuide [Language.selected] [0] + " +" + CsGameMgr.floatToMoneyString ((CsGameMgr.str.getAmount () >= 100) ? (1f + Mathf.Pow (CsGameMgr.str.getAmount (), 2) * 0.25f + CsGameMgr.pps / (1f + CsGameMgr.conBonusScale) * 0.15f) : (1f + Mathf.Pow (CsGameMgr.str.getAmount (), 2) * 0.25f), 0) + Language.strGuide [Language.selected] [1] + " +" + (CsGameMgr.str.getAmount () * 0.1f).ToString ("N0");
+			// again.
+			statGuide.text = Language.strGuide [Language.selected] [0] + " +" + CsGameMgr.floatToMoneyString ((CsGameMgr.str.getAmount () >= 100) ? (1f + Mathf.Pow (CsGameMgr.str.getAmount (), 2) * 0.25f + CsGameMgr.pps / (1f + CsGameMgr.conBonusScale) * 0.15f) : (1f + Mathf.Pow (CsGameMgr.str.getAmount (), 2) * 0.25f), 0) + Language.strGuide [Language.selected] [1] + " +" + (CsGameMgr.str.getAmount () * 0.1f + 1).ToString ("N0");
 			break;
 		case "dex":
 			statLabel.text = Language.dex [Language.selected];

@@ -70,9 +70,9 @@ public class CsTap : MonoBehaviour
 		}
 		transform.Translate (0, Screen.height * 0.003f, 0);
 		
-		// Exact equality with 0 relies on Color clamping alpha; menus also clear all tap texts at
-		// once.
-		if (tm.color.a == 0 || CsGameMgr.menuOpening || CsGameMgr.menuOpened) {
+		// Color does not clamp alpha, so it is gone once it reaches 0 or below; menus also clear
+		// all tap texts at once.
+		if (tm.color.a <= 0 || CsGameMgr.menuOpening || CsGameMgr.menuOpened) {
 			CsGameMgr.numOfTapTexts--;
 			Destroy (gameObject);
 		}

@@ -1,0 +1,13 @@
+// Stand-in for the Google Play Games plugin's saved-state callback interface
+// (GooglePlayGames.BasicApi.OnStateLoadedListener), which CloudManager implements.
+namespace GooglePlayGames.BasicApi
+{
+	public interface OnStateLoadedListener
+	{
+		void OnStateLoaded (bool success, int slot, byte[] data);
+
+		byte[] OnStateConflict (int slot, byte[] localData, byte[] serverData);
+
+		void OnStateSaved (bool success, int slot);
+	}
+}
