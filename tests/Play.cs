@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -69,7 +70,19 @@ public static class Play
 		}
 	}
 
+	// A new run on a new data folder.
 	public static void fresh (string scene = null)
+	{
+		start (Path.Combine (Path.GetTempPath (), "game-test-" + Guid.NewGuid ()), scene);
+	}
+
+	// A run ends and the next starts on the same data folder, as the program started again.
+	public static void restart (string scene)
+	{
+		start (Environment.GetEnvironmentVariable ("GAME_DATA"), scene);
+	}
+
+	static void start (string dir, string scene)
 	{
 		if (initial == null) {
 			initial = new Dictionary<FieldInfo, object> ();
@@ -81,14 +94,31 @@ public static class Play
 			}
 		}
 		putBack ();
-		string dir = Path.Combine (Path.GetTempPath (), "game-test-" + Guid.NewGuid ());
+		bool first = !Directory.Exists (dir);
 		Environment.SetEnvironmentVariable ("GAME_DATA", dir);
 		output = new StringWriter ();
 		Console.SetOut (output);
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.register ();
+		if (first && scene == "main") {
+			// As after the tutorial.
+			PlayerPrefs.SetString ("levelToLoad", "main");
+		}
 		if (scene != null) {
 			Engine.loadScene (scene);
 		}
+	}
+
+	public static CsGameMgr mgr { get { return Engine.components.OfType<CsGameMgr> ().Single (); } }
+
+	public static T find<T> () where T : Component
+	{
+		return Engine.components.OfType<T> ().FirstOrDefault ();
+	}
+
+	public static object field (object o, string name)
+	{
+		return o.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue (o);
 	}
 
 	// Runs the start's typed commands.
@@ -97,14 +127,5 @@ public static class Play
 		foreach (string line in lines) {
 			Program.run (line);
 		}
-	}
-
-	// A run ends and the next starts on the same data folder, as the program started again.
-	public static void restart (string scene)
-	{
-		string dir = Environment.GetEnvironmentVariable ("GAME_DATA");
-		fresh ();
-		Environment.SetEnvironmentVariable ("GAME_DATA", dir);
-		Engine.loadScene (scene);
 	}
 }
