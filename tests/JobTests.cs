@@ -269,6 +269,11 @@ public class JobTests
 		Play.run ("tap 120 580");
 		Assert.False ((bool)Play.field (Play.mgr, "signedIn"));
 		Assert.Equal (1, (int)Play.field (Play.mgr, "nope"));
+		// Offline, a refused sign-in is not counted.
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Play.run ("tap 120 580");
+		Assert.Equal (1, (int)Play.field (Play.mgr, "nope"));
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		PlayGamesPlatform.refuseSignIn = false;
 		Play.run ("tap 120 580");
 		Assert.True ((bool)Play.field (Play.mgr, "signedIn"));
