@@ -60,7 +60,7 @@ public class CsTap : MonoBehaviour
 		}
 		
 		// Alpha starts at 1.2, so the text stays fully opaque about 10 frames before fading; it is
-		// gone after 60 frames.
+		// gone after 61 frames.
 		alpha -= 0.02f;
 		tm.color = new Color (tm.color.r, tm.color.g, tm.color.b, alpha);
 		// While alpha is still at least 0.9 the two translations cancel, so the text holds still
