@@ -93,8 +93,8 @@ public static class Program
 		touch (x, y, TouchPhase.Ended);
 	}
 
-	// Every visible text (facing the camera) and every collider that a tap there would hit, with
-	// its screen point, for each camera, nearest first.
+	// Every visible text (facing the camera), sprite (facing it from either side) and collider that
+	// a tap there would hit, with its screen point, for each camera, nearest first.
 	public static void show ()
 	{
 		foreach (Component c in Engine.components.ToArray ()) {
@@ -106,6 +106,7 @@ public static class Program
 			List<(Vector3 p, string what)> seen = new List<(Vector3, string)> ();
 			foreach (Component o in Engine.components) {
 				TextMesh t = o as TextMesh;
+				SpriteRenderer sr = o as SpriteRenderer;
 				Collider col = o as Collider;
 				Vector3 p = cam.WorldToScreenPoint (o.transform.position);
 				RaycastHit hit;
@@ -114,6 +115,8 @@ public static class Program
 				}
 				if (t != null && t.renderer.enabled && t.text != string.Empty && t.color.a > 0 && Vector3.Dot (t.transform.rotation * new Vector3 (0, 0, 1), forward) > 0.01f) {
 					seen.Add ((p, "text " + t.name + ": " + t.text.Replace ("\n", " / ")));
+				} else if (sr != null && sr.enabled && sr.sprite != null && Math.Abs (Vector3.Dot (sr.transform.rotation * new Vector3 (0, 0, 1), forward)) > 0.01f) {
+					seen.Add ((p, "sprite " + sr.name + ": " + sr.sprite.name));
 				} else if (col != null && Physics.Raycast (cam.ScreenPointToRay (p), out hit, 5100) && hit.transform == col.transform) {
 					seen.Add ((p, "button " + col.name));
 				}

@@ -338,6 +338,7 @@ public static class Scenes
 		((CsSkillLuk)skill [4]).eventCube = mgr.eventCube;
 
 		CsCursor cursor = new GameObject ("Cursor").AddComponent<CsCursor> ();
+		cursor.transform.rotation = Quaternion.Euler (0, -90, 0);
 		cursor.gameObject.AddComponent<SpriteRenderer> ();
 		cursor.cam = subCam;
 		cursor.circle = circle;

@@ -423,18 +423,21 @@ public class JobTests
 	{
 		Play.fresh ("main");
 		Play.run ("wait 0.1");
-		CsCursor cursor = Play.find<CsCursor> ();
-		SpriteRenderer sr = cursor.GetComponent<SpriteRenderer> ();
-		Engine.frame (new Touch (new Vector2 (300, 600), TouchPhase.Began));
+		SpriteRenderer sr = Play.find<CsCursor> ().GetComponent<SpriteRenderer> ();
+		Engine.frame (new Touch (new Vector2 (200, 900), TouchPhase.Began));
 		Assert.True (sr.enabled);
-		Assert.Equal ("circle", sr.sprite.name);
-		Engine.frame (new Touch (new Vector2 (500, 600), TouchPhase.Moved));
-		Assert.Equal ("arrow", sr.sprite.name);
-		Engine.frame (new Touch (new Vector2 (500, 600), TouchPhase.Ended));
+		// It faces the sub camera from the first touch.
+		Play.run ("show");
+		Assert.Contains ("(200, 900) sprite Cursor: circle", Play.output.ToString ());
+		Engine.frame (new Touch (new Vector2 (400, 900), TouchPhase.Moved));
+		Engine.frame (new Touch (new Vector2 (400, 900), TouchPhase.Ended));
 		Assert.False (sr.enabled);
-		Assert.Single (Engine.components.OfType<SpriteRenderer> (), s => s.gameObject.name == "New Game Object" && s.sprite.name == "arrow");
+		Play.run ("show");
+		Assert.Contains ("(200, 900) sprite New Game Object: arrow", Play.output.ToString ());
 		Play.run ("wait 0.6");
-		Assert.DoesNotContain (Engine.components.OfType<SpriteRenderer> (), s => s.gameObject.name == "New Game Object");
+		Play.output.GetStringBuilder ().Clear ();
+		Play.run ("show");
+		Assert.DoesNotContain (" sprite ", Play.output.ToString ());
 	}
 
 	[Fact]
@@ -454,8 +457,9 @@ public class JobTests
 		try {
 			Console.SetError (traced);
 			Play.fresh ("mini");
-			Play.run ("tap 360 640", "tap 10 10");
+			Play.run ("tap 640 360", "tap 360 640");
 			Assert.Equal (ScreenOrientation.LandscapeLeft, Screen.orientation);
+			Assert.Equal ((1280, 720), (Screen.width, Screen.height));
 			// A ray in each frame of the tap that touches the planet, none for the other.
 			Assert.Equal (3, traced.ToString ().Split ("ray ").Length);
 		} finally {

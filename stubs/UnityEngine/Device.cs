@@ -37,11 +37,12 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; internal set; }
 	}
 
+	// 720 x 1280, turned while the orientation is LandscapeLeft.
 	public static class Screen
 	{
-		public static int width { get { return 720; } }
+		public static int width { get { return orientation == ScreenOrientation.LandscapeLeft ? 1280 : 720; } }
 
-		public static int height { get { return 1280; } }
+		public static int height { get { return orientation == ScreenOrientation.LandscapeLeft ? 720 : 1280; } }
 
 		public static ScreenOrientation orientation { get; set; }
 
