@@ -109,13 +109,14 @@ public static class Program
 				SpriteRenderer sr = o as SpriteRenderer;
 				Collider col = o as Collider;
 				Vector3 p = cam.WorldToScreenPoint (o.transform.position);
+				float facing = Vector3.Dot (o.transform.rotation * new Vector3 (0, 0, 1), forward);
 				RaycastHit hit;
 				if (!o.gameObject.activeInHierarchy || p.z <= 0 || p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height) {
 					continue;
 				}
-				if (t != null && t.renderer.enabled && t.text != string.Empty && t.color.a > 0 && Vector3.Dot (t.transform.rotation * new Vector3 (0, 0, 1), forward) > 0.01f) {
+				if (t != null && t.renderer.enabled && t.text != string.Empty && t.color.a > 0 && facing > 0.01f) {
 					seen.Add ((p, "text " + t.name + ": " + t.text.Replace ("\n", " / ")));
-				} else if (sr != null && sr.enabled && sr.sprite != null && Math.Abs (Vector3.Dot (sr.transform.rotation * new Vector3 (0, 0, 1), forward)) > 0.01f) {
+				} else if (sr != null && sr.enabled && sr.sprite != null && Math.Abs (facing) > 0.01f) {
 					seen.Add ((p, "sprite " + sr.name + ": " + sr.sprite.name));
 				} else if (col != null && Physics.Raycast (cam.ScreenPointToRay (p), out hit, 5100) && hit.transform == col.transform) {
 					seen.Add ((p, "button " + col.name));
