@@ -116,6 +116,7 @@ public class CloudManager : OnStateLoadedListener
             CsSkillCon.cooldownLeft = int.Parse(dataList[31]);
             CsSkillLuk.cooldownLeft = int.Parse(dataList[32]);
             CsGameMgr.planetHpCur = int.Parse(dataList[33]);
+            CsGameMgr.planetHpMax = int.Parse(dataList[34]);
             CsGameMgr.destruction = int.Parse(dataList[35]);
         }
         else

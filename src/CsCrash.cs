@@ -39,6 +39,7 @@ public class CsCrash : MonoBehaviour {
 		{
 			CsGameMgr.numOfTapTexts--;
 			Destroy(gameObject);
+			return;
 		}
 		alpha = alpha - 0.02f;
 		tm.color = new Color(tm.color.r, tm.color.g, tm.color.b, alpha);

@@ -369,7 +369,7 @@ public class CsGameMgr : MonoBehaviour {
       Touch touch = Input.GetTouch(i);
       Vector2 tp = new Vector2(touch.position.x, touch.position.y);
 
-      if (menuOpened) {
+      if (menuOpened && i == 0) {
         Touch touchZero = Input.GetTouch(0);
         Vector2 tp0 = new Vector2(touchZero.position.x, touchZero.position.y);
 
@@ -678,7 +678,7 @@ public class CsGameMgr : MonoBehaviour {
             StartCoroutine(rotateMenu(-1));
             break;
         }
-      } else if (controllerTouched) {
+      } else if (controllerTouched && i == 0) {
         Touch touchZero = Input.GetTouch(0);
         Vector2 tp0 = new Vector2(touchZero.position.x, touchZero.position.y);
 
@@ -899,8 +899,8 @@ public class CsGameMgr : MonoBehaviour {
   private void savePrefs() {
     complete(Language.saved[Language.selected]);
     PlayerPrefs.SetString("version", version);
-    PlayerPrefs.SetFloat("sunlightRotation", sunlight.transform.rotation.y);
-    PlayerPrefs.SetFloat("planetRotation", planet.transform.rotation.y);
+    PlayerPrefs.SetFloat("sunlightRotation", sunlight.transform.eulerAngles.y);
+    PlayerPrefs.SetFloat("planetRotation", planet.transform.eulerAngles.y);
     PlayerPrefs.SetFloat("score", score);
     PlayerPrefs.SetFloat("playedTimeThisSection", playedTimeThisSection);
     PlayerPrefs.SetFloat("forfeittedTime", forfeittedTime);

@@ -105,9 +105,9 @@ public class CsStatCell : MonoBehaviour
 		
 		//coloring the number when disabled
 		costLabel.text = Language.spRequired [Language.selected];
-		// The price is compared with the minerals in CsGameMgr.score, and the material is reloaded
-		// from Resources every frame.
-		if (stat.getPrice () > CsGameMgr.score) {
+		// As in Stat.add, a point needs a stat point and the price in minerals; the material is
+		// reloaded from Resources every frame.
+		if (stat.getPrice () > CsGameMgr.score || CsGameMgr.statPoint < 1) {
 			cost.renderer.material = (Material)Resources.Load ("FONT_3D_TICK_DISABLED");
 		} else {
 			cost.renderer.material = (Material)Resources.Load ("FONT_3D_TICK");

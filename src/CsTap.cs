@@ -57,6 +57,7 @@ public class CsTap : MonoBehaviour
 		if (CsGameMgr.numOfTapTexts >= 10) {
 			CsGameMgr.numOfTapTexts--;
 			Destroy (gameObject);
+			return;
 		}
 		
 		// Alpha starts at 1.2, so the text stays fully opaque about 10 frames before fading; it is

@@ -156,6 +156,8 @@ public class JobTests
 		Assert.Equal (1, CsGameMgr.str.getAmount ());
 		Assert.Equal (900, CsGameMgr.score, 1);
 		Assert.Equal ("Mnrl +1 Dmg +1", Play.mgr.menuCube.transform.Find ("Interactive/Page 3/Cell str/Text/Stat Guide").GetComponent<TextMesh> ().text);
+		// Minerals enough but no stat point: the cost shows as unaffordable.
+		Assert.Equal ("FONT_3D_TICK_DISABLED", Play.mgr.menuCube.transform.Find ("Interactive/Page 3/Cell str/Text/Cost").GetComponent<TextMesh> ().renderer.material.name);
 	}
 
 	[Fact]

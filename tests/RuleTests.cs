@@ -124,10 +124,11 @@ public class RuleTests
 		Assert.Equal (2, CsGameMgr.generation);
 		Assert.Equal (250, CsGameMgr.accumulatedLevel);
 		Assert.Equal (0, CsSkillStr.cooldownLeft);
-		load (first23 + " 5 6 2 1.4.3 250 11 12 13 14 15 777 10000 3");
+		load (first23 + " 5 6 2 1.4.3 250 11 12 13 14 15 777 20000 3");
 		Assert.Equal (11, CsSkillStr.cooldownLeft);
 		Assert.Equal (15, CsSkillLuk.cooldownLeft);
 		Assert.Equal (777, CsGameMgr.planetHpCur);
+		Assert.Equal (20000, CsGameMgr.planetHpMax);
 		Assert.Equal (3, CsGameMgr.destruction);
 	}
 
