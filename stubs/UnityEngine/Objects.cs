@@ -244,10 +244,11 @@ namespace UnityEngine
 		public Vector3 eulerAngles {
 			get {
 				Quaternion q = rotation;
-				float x = MathF.Asin (Math.Clamp (-2 * (q.y * q.z - q.w * q.x), -1, 1));
-				float y = MathF.Atan2 (2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
-				float z = MathF.Atan2 (2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
-				return new Vector3 ((x * 180 / MathF.PI + 360) % 360, (y * 180 / MathF.PI + 360) % 360, (z * 180 / MathF.PI + 360) % 360);
+				float degrees (float radians) { return (radians * 180 / MathF.PI + 360) % 360; }
+				return new Vector3 (
+					degrees (MathF.Asin (Math.Clamp (-2 * (q.y * q.z - q.w * q.x), -1, 1))),
+					degrees (MathF.Atan2 (2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y))),
+					degrees (MathF.Atan2 (2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z))));
 			}
 		}
 
