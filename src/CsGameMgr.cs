@@ -1422,7 +1422,7 @@ public class CsGameMgr : MonoBehaviour {
   /// <summary>
   /// Formats seconds as "HH: MM: SS". 3725 gives "01: 02: 05". Hours do not wrap at 24.
   /// </summary>
-  private string stringToTime(float time) {
+  private string timeToString(float time) {
     string result = ((int)(time / 3600f)).ToString("D2") + ": " + ((int)(time / 60f) % 60).ToString("D2") + ": " + ((int)time % 60).ToString("D2");
     return result;
   }
@@ -1528,9 +1528,9 @@ public class CsGameMgr : MonoBehaviour {
     // all forfeited time.
     playedTimeThisSection = playedTimeThisSectionSoFar + Time.time - initialTime;
     playedTimeTotal = forfeittedTime + playedTimeThisSection;
-    txtPlayedTimeCurrentMain.text = stringToTime(playedTimeThisSection);
-    txtPlayedTimeCurrentEtc.text = stringToTime(playedTimeThisSection);
-    txtPlayedTimeTotalEtc.text = stringToTime(playedTimeTotal);
+    txtPlayedTimeCurrentMain.text = timeToString(playedTimeThisSection);
+    txtPlayedTimeCurrentEtc.text = timeToString(playedTimeThisSection);
+    txtPlayedTimeTotalEtc.text = timeToString(playedTimeTotal);
     txtTap.text = tap.ToString("N0");
     txtTotalScore.text = floatToMoneyString(score + consumedScore + forfeittedScore, 1);
   }
