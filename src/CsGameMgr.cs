@@ -348,8 +348,7 @@ public class CsGameMgr : MonoBehaviour {
 
     if (Input.GetButtonDown("Fire1")) {
       Touch touch = Input.GetTouch(0);
-      Vector2 tp = new Vector2(touch.position.x, touch.position.y);
-      Ray ray = subCam.ScreenPointToRay(tp); // 마우스 좌표에서 Ray 발사
+      Ray ray = subCam.ScreenPointToRay(touch.position); // 마우스 좌표에서 Ray 발사
       RaycastHit hit;
 
       if (Physics.Raycast(ray, out hit, 5100)) {
@@ -367,15 +366,13 @@ public class CsGameMgr : MonoBehaviour {
 
     for (int i = 0; i < Input.touchCount; ++i) {
       Touch touch = Input.GetTouch(i);
-      Vector2 tp = new Vector2(touch.position.x, touch.position.y);
 
       if (menuOpened && i == 0) {
         Touch touchZero = Input.GetTouch(0);
-        Vector2 tp0 = new Vector2(touchZero.position.x, touchZero.position.y);
 
         switch (getTouchType(touchZero)) {
           case (int)touchType.TAP:
-            Ray ray1 = subCam.ScreenPointToRay(tp0); // 마우스 좌표에서 Ray 발사
+            Ray ray1 = subCam.ScreenPointToRay(touchZero.position); // 마우스 좌표에서 Ray 발사
             RaycastHit hit1;
 
             if (Physics.Raycast(ray1, out hit1, 5100)) {
@@ -631,7 +628,7 @@ public class CsGameMgr : MonoBehaviour {
 
             break;
           case (int)touchType.LONG:
-            Ray ray2 = subCam.ScreenPointToRay(tp0); // 마우스 좌표에서 Ray 발사
+            Ray ray2 = subCam.ScreenPointToRay(touchZero.position); // 마우스 좌표에서 Ray 발사
             RaycastHit hit2;
 
             if (Physics.Raycast(ray2, out hit2, 5100)) {
@@ -680,7 +677,6 @@ public class CsGameMgr : MonoBehaviour {
         }
       } else if (controllerTouched && i == 0) {
         Touch touchZero = Input.GetTouch(0);
-        Vector2 tp0 = new Vector2(touchZero.position.x, touchZero.position.y);
 
         switch (getTouchType(touchZero)) {
           case (int)touchType.SWIPE_UP:
@@ -703,7 +699,7 @@ public class CsGameMgr : MonoBehaviour {
       }
 
       if ((touch.phase == TouchPhase.Ended) && !menuOpened) {
-        Ray ray = Camera.main.ScreenPointToRay(tp); // 마우스 좌표에서 Ray 발사
+        Ray ray = Camera.main.ScreenPointToRay(touch.position); // 마우스 좌표에서 Ray 발사
         RaycastHit hit;
 
         if (Physics.Raycast(ray, out hit, 2000)) { // Ray가 부딪친 대상이 있으면
@@ -1423,8 +1419,7 @@ public class CsGameMgr : MonoBehaviour {
   /// Formats seconds as "HH: MM: SS". 3725 gives "01: 02: 05". Hours do not wrap at 24.
   /// </summary>
   private string timeToString(float time) {
-    string result = ((int)(time / 3600f)).ToString("D2") + ": " + ((int)(time / 60f) % 60).ToString("D2") + ": " + ((int)time % 60).ToString("D2");
-    return result;
+    return ((int)(time / 3600f)).ToString("D2") + ": " + ((int)(time / 60f) % 60).ToString("D2") + ": " + ((int)time % 60).ToString("D2");
   }
 
   private void putGuideText() {

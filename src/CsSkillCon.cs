@@ -42,9 +42,8 @@ public class CsSkillCon : MonoBehaviour {
 			// GetTouch(0) assumes a touch exists whenever Fire1 fires, which holds on touch
 			// devices.
 			Touch touch = Input.GetTouch(0);
-			Vector2 target = new Vector2(touch.position.x, touch.position.y);
 			
-			Ray ray = subCam.ScreenPointToRay (target);
+			Ray ray = subCam.ScreenPointToRay (touch.position);
 			RaycastHit hitInfo;
 			
 			if (Physics.Raycast (ray, out hitInfo, 5100.0f)) {

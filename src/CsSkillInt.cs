@@ -32,9 +32,8 @@ public class CsSkillInt : MonoBehaviour {
 		if (Input.GetButtonDown ("Fire1") && cooldownLeft == 0) {
 
 			Touch touch = Input.GetTouch(0);
-			Vector2 target = new Vector2(touch.position.x, touch.position.y);
 
-			Ray ray = subCam.ScreenPointToRay (target);
+			Ray ray = subCam.ScreenPointToRay (touch.position);
 			RaycastHit hitInfo;
 
 			if (Physics.Raycast (ray, out hitInfo, 5100.0f)) {
