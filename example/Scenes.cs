@@ -243,18 +243,18 @@ public static class Scenes
 		mgr.txtCon = text ("Focus", settings, at (480, 720));
 		mgr.txtLuk = text ("Luck", settings, at (600, 720));
 		string[] buttons = { "Play Auth", "Play Achievements", "Play Leaderboard", "Sfx", "Bgm", "Vibration", "Planet Skin", "Help", "Succeed", "Cloud Save", "Cloud Load", "Reset" };
-		GameObject[] b = new GameObject[buttons.Length];
+		GameObject[] settingsButtons = new GameObject[buttons.Length];
 		for (int i = 0; i < buttons.Length; i++) {
-			b [i] = button (buttons [i], settings, 120 + 240 * (i % 3), 580 - 140 * (i / 3), 200, 120);
+			settingsButtons [i] = button (buttons [i], settings, 120 + 240 * (i % 3), 580 - 140 * (i / 3), 200, 120);
 		}
-		mgr.playAuth = b [0].AddComponent<SpriteRenderer> ();
+		mgr.playAuth = settingsButtons [0].AddComponent<SpriteRenderer> ();
 		mgr.txtAchievements = text ("Achievements Label", settings, at (360, 580));
 		mgr.txtLeaderboards = text ("Leaderboards Label", settings, at (600, 580));
-		mgr.sfx = b [3].AddComponent<SpriteRenderer> ();
+		mgr.sfx = settingsButtons [3].AddComponent<SpriteRenderer> ();
 		mgr.txtSfx = text ("Sfx Label", settings, at (120, 440));
-		mgr.bgm = b [4].AddComponent<SpriteRenderer> ();
+		mgr.bgm = settingsButtons [4].AddComponent<SpriteRenderer> ();
 		mgr.txtBgm = text ("Bgm Label", settings, at (360, 440));
-		mgr.vibration = b [5].AddComponent<SpriteRenderer> ();
+		mgr.vibration = settingsButtons [5].AddComponent<SpriteRenderer> ();
 		mgr.txtVibration = text ("Vibration Label", settings, at (600, 440));
 		mgr.txtPlanetSkin = text ("Planet Skin Label", settings, at (120, 320));
 		mgr.txtNumber = text ("Planet Skin Number", settings, at (120, 270));

@@ -76,8 +76,8 @@ public class CsCursor : MonoBehaviour {
 
 			// The cursor hides on release, so a copy of its last sprite stays visible for 0.5 s.
 			GameObject clone = new GameObject();
-			SpriteRenderer test = clone.AddComponent("SpriteRenderer") as SpriteRenderer;
-			test.sprite = sr.sprite;
+			SpriteRenderer cloneRenderer = clone.AddComponent("SpriteRenderer") as SpriteRenderer;
+			cloneRenderer.sprite = sr.sprite;
 			
 			clone.transform.position = transform.position;
 			clone.transform.rotation = transform.rotation;

@@ -91,10 +91,10 @@ public class CsEvent : MonoBehaviour {
 				// highest-indexed owned tool. If no tool is owned, nothing changes.
 				for (int i = 0; i < CsGameMgr.itemList.Length; i++)
 				{
-					int tmp = CsGameMgr.itemList[CsGameMgr.itemList.Length-1-i].getAmount();
-					if (tmp != 0)
+					int owned = CsGameMgr.itemList[CsGameMgr.itemList.Length-1-i].getAmount();
+					if (owned != 0)
 					{
-						CsGameMgr.itemList[CsGameMgr.itemList.Length-1-i].setAmount(tmp+1);
+						CsGameMgr.itemList[CsGameMgr.itemList.Length-1-i].setAmount(owned+1);
 						break;
 					}
 				}
