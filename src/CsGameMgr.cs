@@ -273,7 +273,7 @@ public class CsGameMgr : MonoBehaviour {
 
       planetSkin++;
 
-      if (planetSkin > 4) {
+      if (planetSkin > planetMat.Length) {
         planetSkin = 1;
       }
 
@@ -585,7 +585,7 @@ public class CsGameMgr : MonoBehaviour {
                   playSound(confirmed);
                   planetSkin++;
 
-                  if (planetSkin > 4) {
+                  if (planetSkin > planetMat.Length) {
                     planetSkin = 1;
                   }
 
